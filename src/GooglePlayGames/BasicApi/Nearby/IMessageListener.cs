@@ -1,0 +1,24 @@
+namespace GooglePlayGames.BasicApi.Nearby
+{
+    using GooglePlayGames.OurUtils;
+
+    /// <summary>
+    /// Message listener.
+    /// </summary>
+    public interface IMessageListener
+    {
+        /// <summary>
+        /// Raises the remote endpoint disconnected event.
+        /// </summary>
+        /// <param name="remoteEndpointId">Remote endpoint identifier.</param>
+        void OnRemoteEndpointDisconnected(string remoteEndpointId);
+
+        /// <summary>
+        /// Raises the message received event.
+        /// </summary>
+        /// <param name="remoteEndpointId">Remote endpoint identifier.</param>
+        /// <param name="data">Data.</param>
+        /// <param name="isReliableMessage">If set to <c>true</c> is reliable message.</param>
+        void OnMessageReceived(string remoteEndpointId, byte[] data, bool isReliableMessage);
+    }
+}

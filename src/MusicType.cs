@@ -1,0 +1,7 @@
+/// <summary>
+/// DEFAULT is ordinal 0 and this type's default value.
+/// </summary>
+public enum MusicType 
+{
+    DEFAULT, LEVEL1
+}
