@@ -528,7 +528,6 @@ public class GameEngine : MonoBehaviour, InAppsListener, IRateMyAppDelegate {
     }
 
     /// <summary>
-    /// currentVideoType is not set here, so this relies on the value left from an earlier request.
     /// The continue screen is paused so its countdown does not end the game while the video plays.
     /// </summary>
     public void continueForVide()
@@ -539,6 +538,7 @@ public class GameEngine : MonoBehaviour, InAppsListener, IRateMyAppDelegate {
             
             guiController.continueScreen.pause();
             
+            currentVideoType = VideoType.CONTINUE;
             adsManager.showVideo();
         }
         adsManager.cacheVideo();

@@ -3,5 +3,5 @@
 /// </summary>
 public enum OptionType
 {
-    SFX, MUSIC, ADS_TRACKING
+    SFX, SOUND = SFX, MUSIC, ADS_TRACKING
 }
