@@ -272,9 +272,11 @@ public class Scene {
 		ld.sceneryIndex = 1 + i % 2;
 		ld.sceneryType = i % 3;
 		ld.data = new List<BallsData>();
+		// Time speeds up as balls join; extreme levels start faster.
 		int maxBalls = 1 + i / 5;
 		for (int b = 1; b <= maxBalls; b++) {
-			ld.data.Add(step(ld.transform, b, (b - 1) * 4, extreme ? 1.2f : -1f));
+			float speed = (extreme ? 1.3f : 1.1f) + 0.1f * (b - 1);
+			ld.data.Add(step(ld.transform, b, (b - 1) * 4, b == 1 && !extreme ? -1f : speed));
 		}
 		ld.ballPrefabs = new List<GameObject>();
 		if (i % 4 == 3) {
@@ -412,12 +414,14 @@ public class Scene {
 			gui.continueScreen, pause, puchars, unlockTurbo, moreStarsScreen, options };
 		gui.screens = screens;
 
-		// The start screen's decorations: a bouncing arrow and a scrolling backdrop.
+		// The start screen's decorations: a bouncing arrow, turning rays and a scrolling backdrop.
 		MovingElem arrow = ui("Arrow", start.transform).gameObject.AddComponent<MovingElem>();
 		arrow.animated = (RectTransform)arrow.transform;
 		arrow.botTr = ui("ArrowBottom", start.transform);
 		arrow.topTr = ui("ArrowTop", start.transform);
 		arrow.topTr.localPosition = new Vector3(0f, 30f, 0f);
+		Rotable rays = ui("Rays", start.transform).gameObject.AddComponent<Rotable>();
+		rays.rt = (RectTransform)rays.transform;
 		ShiftedTextureImage stripes = ui("Stripes", start.transform).gameObject.AddComponent<ShiftedTextureImage>();
 		stripes._image = stripes.gameObject.AddComponent<Image>();
 

@@ -12,12 +12,12 @@ public class SocialHandler : MonoBehaviour {
 
 	public void shareLevelResult(int level, OnShared onShared)
 	{
-		StartCoroutine(share("I passed level " + level + " in Mr Juggler! Can you do it too?", onShared));
+		StartCoroutine(share("I passed level " + level + "! Can you do it too?", onShared));
 	}
 
 	public void shareEndlessResult(int score, OnShared onShared)
 	{
-		StartCoroutine(share("My best Turbo Circus score in Mr Juggler is " + score + "! Can you beat it?", onShared));
+		StartCoroutine(share("My best Turbo Circus score is " + score + "! Can you beat it?", onShared));
 	}
 
 	/// <summary>

@@ -44,6 +44,9 @@ namespace UnityEngine.Advertisements
 
 		public static bool isInitialized { get; private set; }
 
+		// Only tests set this: while true no placement has an ad to show.
+		public static bool noFill;
+
 		public static void Initialize(string gameId, bool testMode)
 		{
 			isInitialized = true;
@@ -52,7 +55,7 @@ namespace UnityEngine.Advertisements
 
 		public static bool IsReady(string placementId)
 		{
-			return isInitialized;
+			return isInitialized && !noFill;
 		}
 
 		public static void Show(string placementId, ShowOptions showOptions = null)
