@@ -65,6 +65,9 @@ public class JobTests {
 		Assert.Equal("LEVEL 6", p.gui.inGameScreen.levelLabel.text);
 		Assert.Equal("35", p.gui.inGameScreen.scoreLabel.text);
 		Assert.True(p.gui.inGameScreen.palce[0].gameObject.activeSelf);
+		Assert.False(p.gui.plusStars.activeSelf);
+		Scenery scenery = p.env.scenery[2].GetComponent<Scenery>();
+		Assert.Equal(new[] { false, false, true, false, false, true }, p.env.scenery.Select(s => s.activeSelf).Concat(scenery.variants.Select(v => v.activeSelf)));
 
 		p.run("right");
 		Assert.Equal("35", p.gui.inGameScreen.scoreLabel.text);
@@ -118,7 +121,8 @@ public class JobTests {
 
 	[Fact]
 	public void aLostBallOffersContinuesThenTheEndScreen() {
-		Play p = new Play(beforeStart: _ => Play.setPref("MONEY", 45));
+		Play p = new Play(beforeStart: _ => Play.setPref("MONEY", 25));
+		p.run("press GameEngine.showMoreStars", "press MoreStarsButton#3.onPurchase", "press GameEngine.backFromMoreStars");
 		p.startLevel(1);
 		p.run("left", "wait 3");
 		Assert.Equal(GameScreen.CONTINUE_SCREEN, p.screen);
