@@ -1,6 +1,6 @@
 // Stand-in for Unity's Social API (UnityEngine.Social and UnityEngine.SocialPlatforms): a local
 // games service. It signs in a local user, keeps the best score reported to each board and the
-// achievements reported, loads them back (LoadScores, LoadAchievements, a board's LoadScores) and
+// achievements reported, loads a board's best score back and
 // "shows" the boards by printing them.
 using System;
 using System.Collections.Generic;
@@ -18,12 +18,6 @@ namespace UnityEngine.SocialPlatforms
 	public interface IScore
 	{
 		long value { get; }
-	}
-
-	public interface IAchievement
-	{
-		string id { get; }
-		double percentCompleted { get; }
 	}
 
 	public interface ILeaderboard
@@ -58,18 +52,6 @@ namespace UnityEngine.SocialPlatforms.Impl
 		}
 	}
 
-	public class Achievement : IAchievement
-	{
-		public string id { get; private set; }
-		public double percentCompleted { get; private set; }
-
-		public Achievement(string id, double percentCompleted)
-		{
-			this.id = id;
-			this.percentCompleted = percentCompleted;
-		}
-	}
-
 	public class Leaderboard : ILeaderboard
 	{
 		public string id { get; set; }
@@ -83,13 +65,11 @@ namespace UnityEngine.SocialPlatforms.Impl
 
 		public void LoadScores(Action<bool> callback)
 		{
-			Social.LoadScores(id, loaded => {
-				if (loaded.Length > 0)
-				{
-					localUserScore = loaded[0];
-				}
-				callback(true);
-			});
+			if (Social.bestScores.ContainsKey(id))
+			{
+				localUserScore = new Score(Social.bestScores[id]);
+			}
+			callback(true);
 		}
 	}
 }
@@ -130,29 +110,6 @@ namespace UnityEngine
 		public static ILeaderboard CreateLeaderboard()
 		{
 			return new Leaderboard();
-		}
-
-		// The local user's best on the board: one score, or none.
-		public static void LoadScores(string leaderboardID, Action<IScore[]> callback)
-		{
-			if (bestScores.ContainsKey(leaderboardID))
-			{
-				callback(new IScore[] { new Score(bestScores[leaderboardID]) });
-			}
-			else
-			{
-				callback(new IScore[0]);
-			}
-		}
-
-		public static void LoadAchievements(Action<IAchievement[]> callback)
-		{
-			List<IAchievement> list = new List<IAchievement>();
-			foreach (KeyValuePair<string, double> pair in achievements)
-			{
-				list.Add(new Achievement(pair.Key, pair.Value));
-			}
-			callback(list.ToArray());
 		}
 
 		public static void ShowLeaderboardUI()

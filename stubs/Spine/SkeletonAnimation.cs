@@ -38,13 +38,6 @@ namespace Spine
 		{
 			tracks.Remove(trackIndex);
 		}
-
-		/// <summary>The entry playing on the track, or null when the track is empty.</summary>
-		public TrackEntry GetCurrent(int trackIndex)
-		{
-			TrackEntry entry;
-			return tracks.TryGetValue(trackIndex, out entry) ? entry : null;
-		}
 	}
 }
 

@@ -104,8 +104,6 @@ namespace UnityEngine
 			parentTr.children.Insert(Mathf.Clamp(index, 0, parentTr.children.Count), this);
 		}
 
-		public int GetSiblingIndex() { return parentTr == null ? 0 : parentTr.children.IndexOf(this); }
-
 		public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
 	}
 
