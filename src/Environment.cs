@@ -455,8 +455,8 @@ public class Environment : MonoBehaviour {
 	}
 
 	private void handleTimeScale() {
-		if(changeTime < 1.0f) {
-			// Blend lasts 0.2 s of scaled time, since deltaTime is scaled.
+		if(changeTime < 1.0f && Time.timeScale != 0) {
+			// Blend lasts 0.2 s of scaled time, since deltaTime is scaled; a pause (0) holds it.
 			changeTime += Time.deltaTime * 5.0f;
 			Time.timeScale = Mathf.Lerp(startTimeScale, destTimeScale, changeTime);
 		} 

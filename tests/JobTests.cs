@@ -193,6 +193,15 @@ public class JobTests {
 
 		p.run("press GameEngine.exitGame");
 		Assert.Equal(GameScreen.START_SCREEN, p.screen);
+		// Extreme levels change the speed on every throw: a pause in the change still holds the ball.
+		p.run("press GameEngine.handleStart", "press GameEngine.showExtremeLevels", "press LevelButton#0.onButtonPressed", "wait 0.5", "left", "key Escape");
+		Vector3 flying = p.env.currentBalls[0].transform.position;
+		p.run("wait 2");
+		Assert.Equal(flying, p.env.currentBalls[0].transform.position);
+		p.run("key Escape");
+		Assert.True(p.waitUntil(() => p.screen == GameScreen.END_SCREEN, 15f));
+		p.run("key Escape");
+		Assert.Equal(GameScreen.START_SCREEN, p.screen);
 		p.run("press GameEngine.handleStart", "key Escape");
 		Assert.Equal(GameScreen.START_SCREEN, p.screen);
 		p.run("press GameEngine.openShop", "key Escape");
