@@ -21,7 +21,7 @@ namespace UnityEngine
 	{
 		public static int targetFrameRate;
 		public static SystemLanguage systemLanguage = SystemLanguage.English;
-		public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "unity3d", "Juggler");
+		public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "unity3d", "Juggler");
 
 		// A 1x1 white PNG: the renderer is not there, so every screenshot is this blank placeholder.
 		private static readonly byte[] blankPng = Convert.FromBase64String(
