@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using UnityEngine.UI;
 
 /// <summary>
@@ -79,9 +80,18 @@ public class Commands {
 			output.WriteLine("no active " + typeName + "#" + index);
 			return;
 		}
+		string name = target.Substring(dot + 1);
+		if (typeof(InAppsListener).GetMethod(name) != null || typeof(IStoreListener).GetMethod(name) != null) {
+			output.WriteLine("no button: " + name + " is the store's answer");
+			return;
+		}
 		MethodInfo method = Array.Find(found[index].GetType().GetMethods(),
-			m => m.Name == target.Substring(dot + 1) && m.GetParameters().Length >= args.Length
+			m => m.Name == name && m.GetParameters().Length >= args.Length
 				&& Array.TrueForAll(m.GetParameters(), p => p.Position < args.Length || p.IsOptional));
+		if (method == null) {
+			output.WriteLine("no method " + target);
+			return;
+		}
 		ParameterInfo[] pars = method.GetParameters();
 		object[] values = new object[pars.Length];
 		for (int i = 0; i < pars.Length; i++) {

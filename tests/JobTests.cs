@@ -307,6 +307,8 @@ public class JobTests {
 		p.run("press GameEngine.openShop", "press ShopScreen.showNextJuggler");
 		p.run(buyAll);
 		p.run("press GameEngine.playTurboUSD", "press GameEngine.restorePurchases");
+		// The store's answers are no buttons: the player refuses them.
+		p.run("press GameEngine.onMoneyAdded 200", "press GameEngine.onHeroPurchased 1", "press GameEngine.onNonConsumablePurchased REMOVE_ADS 0");
 		Assert.True(p.vals.hasAds());
 		Assert.False(p.engine.hasAllLevels() || p.vals.isJugglerUnlocked(1));
 		Assert.Equal(0, p.stars);
