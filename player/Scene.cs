@@ -502,10 +502,10 @@ public class Scene {
 	protected EndScreen buildEnd(Transform canvas) {
 		EndScreen s = view<EndScreen>("EndScreen", canvas);
 		s.scoreLabel = text("Score", s.transform);
-		s.levelCurrent = text("LevelCurrent", s.transform);
-		s.levelNext = text("LevelNext", s.transform);
 		s.starsLabel = text("Stars", s.transform);
 		s.progress = progress("Progress", s.transform);
+		s.levelCurrent = text("LevelCurrent", s.progress.transform);
+		s.levelNext = text("LevelNext", s.progress.transform);
 		s.bestScr = text("Best", s.transform);
 		s.title = text("Title", s.transform);
 		s.newHeroSign = hidden("NewHeroSign", s.transform);
