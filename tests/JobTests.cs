@@ -459,9 +459,14 @@ public class JobTests {
 		foreach (View v in views) {
 			v.transform.SetParent(switcher.transform);
 		}
-		switcher.AddComponent<ViewSwitcher>().ChangeView("B");
+		// The start screen, hidden already, goes with them: onFinish still waits for B to show.
+		start.SetParent(switcher.transform);
+		bool finished = false;
+		switcher.AddComponent<ViewSwitcher>().ChangeView("B", 0f, () => finished = true);
+		Assert.False(finished);
 		p.run("wait 1");
 		Assert.Equal(new[] { false, true }, views.Select(v => v.gameObject.activeSelf));
+		Assert.True(finished);
 
 		GameObject floor = new GameObject("Floor");
 		floor.layer = 16;

@@ -100,15 +100,15 @@ namespace BRARIVEL.FaceGuess.Presentation
         {
             while (true)
             {
-                bool done = false;
+                bool done = true;
 
-                // This finishes as soon as any single view is not animating, not when all of them
-                // are done.
+                // This finishes once no active view is animating; a hidden view is deactivated when
+                // its animations end.
                 foreach (var ele in _cachedViews)
                 {
-                    if (ele.State != View.ViewState.Animating)
+                    if (ele.gameObject.activeSelf && ele.State == View.ViewState.Animating)
                     {
-                        done = true;
+                        done = false;
                         break;
                     }
                 }
