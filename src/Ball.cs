@@ -112,7 +112,7 @@ public class Ball : MonoBehaviour {
 	}
 
 	protected void handleGrab() {
-		
+		shouldBeGrabed = false;
 		if(rigid != null && currentDest != null) {
 			rigid.velocity = Vector2.zero;
 			rigid.bodyType = RigidbodyType2D.Kinematic;
