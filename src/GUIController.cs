@@ -195,7 +195,9 @@ public class GUIController : MonoBehaviour {
 		hideCurrentScreen();
 		currentScreen = scr;
 
-		screens[(int)scr].Show();
+		if (screens[(int)scr] != null){
+			screens[(int)scr].Show();
+		}
 		if (scr == GameScreen.START_SCREEN || scr == GameScreen.END_SCREEN || scr == GameScreen.LEVEL_COMPLETED){
 			if (GameEngine.instance.playerVals.hasAds() &&  GameEngine.instance.purchaser.IsInitialized()){
 				noAds.Show();
