@@ -21,9 +21,7 @@ public class StoredFloat : StoredValue
 		}
 		else
 		{
-			// The default is cast to int, so a boxed float passed here throws an
-			// InvalidCastException.
-			value = ObscuredPrefs.GetFloat(storeKey, (int)val);
+			value = ObscuredPrefs.GetFloat(storeKey, (float)val);
 		}
 	}
 	

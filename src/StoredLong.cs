@@ -21,9 +21,7 @@ public class StoredLong : StoredValue
 		}
 		else
 		{
-			// The default is cast to int before widening, so a boxed long passed here throws an
-			// InvalidCastException.
-			value = ObscuredPrefs.GetLong(storeKey, (int)val);
+			value = ObscuredPrefs.GetLong(storeKey, (long)val);
 		}
 	}
 	

@@ -214,5 +214,15 @@ public class RuleTests {
 		Assert.Equal(1, PlayerPrefs.GetInt("ADS_REMOVED"));
 		adsRemoved.load(null);
 		Assert.True((bool)(CodeStage.AntiCheat.ObscuredTypes.ObscuredBool)adsRemoved.getValue());
+
+		// A missing key loads the default given, of the value's own type.
+		StoredLong giftTime = new GameObject("GiftTime").AddComponent<StoredLong>();
+		StoredFloat volume = new GameObject("Volume").AddComponent<StoredFloat>();
+		giftTime.storeKey = "GIFT_TIME";
+		volume.storeKey = "VOLUME";
+		giftTime.load(5L);
+		volume.load(0.5f);
+		Assert.Equal(5L, (long)(CodeStage.AntiCheat.ObscuredTypes.ObscuredLong)giftTime.getValue());
+		Assert.Equal(0.5f, (float)(CodeStage.AntiCheat.ObscuredTypes.ObscuredFloat)volume.getValue());
 	}
 }
