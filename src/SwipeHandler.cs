@@ -61,8 +61,8 @@ public class SwipeHandler : MonoBehaviour
             Debug.Log("Touched: "+hitPos.point);
             return hitPos.point;                    //zwracam spadek ray na platformie
         }
-        // A miss gives the origin, which getMoveX uses as an ordinary point.
-        return Vector3.zero;                        //zwracam v.zero jesli nastepuje uderzenie nie w platforme (mask powoduje brak trafienia poza platforme)
+        // A miss keeps the previous point, so a pointer off the platform moves nothing.
+        return prevPos;                             //zwracam poprzednia pozycje jesli nastepuje uderzenie nie w platforme (mask powoduje brak trafienia poza platforme)
     }
 
     /// <summary>

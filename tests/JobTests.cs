@@ -478,6 +478,10 @@ public class JobTests {
 		swipe.getMoveX();
 		Input.mousePosition = new Vector3(640f, 500f, 0f);
 		Assert.Equal(540f / 1080f * 2f * 5f * 1080f / 1920f, swipe.getMoveX(), 3);
+		// Past the floor's edge the drag moves nothing.
+		floor.GetComponent<BoxCollider>().size = new Vector3(2f, 20f, 1f);
+		Input.mousePosition = new Vector3(1000f, 500f, 0f);
+		Assert.Equal(0f, swipe.getMoveX());
 	}
 
 	/// <summary>
