@@ -340,7 +340,7 @@ public class PlayerVals : MonoBehaviour {
 
 
 	/// <summary>
-	/// Writes the in-memory value; persisting happens through saveValue.
+	/// Every StoredValue saves as it is set, so the value persists whatever save says.
 	/// </summary>
 	public void setValue (ValueType t, object val, bool save = false) {
 		values [(int)t].setValue (val);
