@@ -782,9 +782,8 @@ public class GameEngine : MonoBehaviour, InAppsListener, IRateMyAppDelegate {
             {
                 playerVals.decreaseCoins((int)prizeForHero);
 
-                // Index in [0, Count). The rare Random.value of exactly 1.0 would give Count and
-                // go out of range.
-                int randomInd = (int)(UnityEngine.Random.value * jugIds.Count);
+                // Index in [0, Count): the rare Random.value of exactly 1.0 is clamped to the last.
+                int randomInd = Mathf.Min((int)(UnityEngine.Random.value * jugIds.Count), jugIds.Count - 1);
 
                 playClick();
                 Debug.Log("Unlocking player " + Time.time + " " + jugIds[randomInd]);

@@ -96,8 +96,8 @@ public class Juggler : MonoBehaviour {
 		}
 		// With no part for this emotion the current face stays unchanged.
 		if(ey1.Count == 0) {return;}
-		// Random.value can be 1, giving ind equal to Count.
-		int ind = (int) (Random.value * ey1.Count);
+		// Random.value can be 1, so the index is clamped to the last part.
+		int ind = Mathf.Min((int) (Random.value * ey1.Count), ey1.Count - 1);
 		Eyes eye = ey1[ind];
 		for(int i = 0; i < ey.Count; i++) {
 			ey[i].gameObject.SetActive(ey[i] == eye);

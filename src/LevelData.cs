@@ -48,13 +48,13 @@ public class LevelData : MonoBehaviour {
 				remainingSpecial.Add(ballPrefabs[i]);
 			}
 			for(int i = 0; i < 2; i++) {
-				int jj = (int) (Random.value * remainingSpecial.Count);
+				int jj = Mathf.Min((int) (Random.value * remainingSpecial.Count), remainingSpecial.Count - 1);
 				templist.Add(remainingSpecial[jj]);
 				ballPrefabs.Remove(remainingSpecial[jj]);
 				remainingSpecial.RemoveAt(jj);
 			}
 			while(ballPrefabs.Count > 0) {
-				int jj = (int) (Random.value * ballPrefabs.Count);
+				int jj = Mathf.Min((int) (Random.value * ballPrefabs.Count), ballPrefabs.Count - 1);
 				templist.Add(ballPrefabs[jj]);
 				ballPrefabs.RemoveAt(jj);
 			}

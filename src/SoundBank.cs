@@ -104,8 +104,8 @@ public class SoundBank : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Draws clips one at a time without replacement; Random.value can reach 1.0, which would give
-	/// an index equal to Count.
+	/// Draws clips one at a time without replacement; Random.value can reach 1.0, so the index is
+	/// clamped to the last clip.
 	/// </summary>
 	protected void reinitRandom()
 	{
@@ -119,7 +119,7 @@ public class SoundBank : MonoBehaviour
 
 		while(tempClips.Count > 0)
 		{
-			int rand = (int)(UnityEngine.Random.value*tempClips.Count);
+			int rand = Mathf.Min((int)(UnityEngine.Random.value*tempClips.Count), tempClips.Count-1);
 			AudioClip rClip = tempClips[rand];
 			clipsArr.Add(rClip);
 			tempClips.RemoveAt(rand);

@@ -32,7 +32,7 @@ public class StarProducer : MonoBehaviour {
 		}
 		// With every star already showing none is added, and the next count is picked anyway.
 		if(hidden.Count > 0) {
-			hidden[(int) (Random.value * hidden.Count)].show();
+			hidden[Mathf.Min((int) (Random.value * hidden.Count), hidden.Count - 1)].show();
 		}
 		nextStar = hits + baseThrows + (int) (Random.value * throwsDiff);
 	}
