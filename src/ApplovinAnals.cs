@@ -24,7 +24,7 @@ public class ApplovinAnals : MonoBehaviour {
 		Dictionary<string, string> dictionary = new Dictionary<string, string>();
 
 		Debug.Log("Reporting "+price+" "+currency+" "+iapId);
-		dictionary.Add("amount", price.ToString());
+		dictionary.Add("amount", price.ToString(System.Globalization.CultureInfo.InvariantCulture));
 		dictionary.Add("currency", currency);
 		dictionary.Add("receipt_data", iapId);
 		dictionary.Add("receipt_data_signature", signature);
