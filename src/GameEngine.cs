@@ -1452,6 +1452,7 @@ public class GameEngine : MonoBehaviour, InAppsListener, IRateMyAppDelegate {
     private IEnumerator OpenFacebookPage()
 	{
 		bool hadException = false;
+		leftApp = false;
 		try{
 			Application.OpenURL(facebookApp);
 		}catch
