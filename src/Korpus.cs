@@ -16,9 +16,9 @@ public class Korpus : MonoBehaviour {
 	protected float moveTime = 0.24f;
 
 
-	protected DG.Tweening.Tweener desc;
+	protected Tweener desc;
 
-	protected DG.Tweening.Ease ease = DG.Tweening.Ease.OutCubic;
+	protected Ease ease = Ease.OutCubic;
 
 
 	protected float baseP;
@@ -40,12 +40,12 @@ public class Korpus : MonoBehaviour {
 		stopped = false;
 
 		if(desc != null) {
-			DG.Tweening.DOTween.Kill(korpus.transform);
+			DOTween.Kill(korpus.transform);
 		}
 
 		// Duration is multiplied by timeScale, so a faster game gives a shorter tween.
 		float rot = rotateTime * Time.timeScale;
-		desc = DG.Tweening.ShortcutExtensions.DORotate(korpus.transform, new Vector3(0, 0, maxRot), rot).SetEase(ease).OnComplete(onRotated);
+		desc = korpus.transform.DORotate(new Vector3(0, 0, maxRot), rot).SetEase(ease).OnComplete(onRotated);
 		baseP = korpus.transform.localPosition.y;
 		Debug.Log("Started rot " + Time.time);
 
@@ -70,7 +70,7 @@ public class Korpus : MonoBehaviour {
 			float rot = rotateTime * Time.timeScale;
 			// Alternates between +maxRot and -maxRot; each completion schedules the next until
 			// stop.
-			desc = DG.Tweening.ShortcutExtensions.DORotate(korpus.transform, left ? new Vector3(0, 0, maxRot) : new Vector3(0, 0, -maxRot), rot).SetEase(ease).OnComplete(onRotated);
+			desc = korpus.transform.DORotate(left ? new Vector3(0, 0, maxRot) : new Vector3(0, 0, -maxRot), rot).SetEase(ease).OnComplete(onRotated);
 		}
 	}
 
@@ -86,7 +86,7 @@ public class Korpus : MonoBehaviour {
 
 	public void stop() {
 		if(desc != null) {
-			DG.Tweening.DOTween.Kill(korpus.transform);
+			DOTween.Kill(korpus.transform);
 		}
 		stopped = true;
 		korpus.transform.DORotate(new Vector3(0, 0, 0), rotateTime);
