@@ -67,7 +67,6 @@ public class Ball : MonoBehaviour {
 		float tA = throwAngle;
 		// A freshly added ball uses 90% of the throw angle, giving a flatter arc.
 		if (newBall) {
-			tA = throwAngle;
 			tA *= 0.9f;
 		}
 

@@ -361,7 +361,7 @@ public class Environment : MonoBehaviour {
 
 		// Levels past index 5, endless and extreme throw the new ball from a random side.
 		if(currentLevel > 5 || currentLevel < 0 || !normal) {
-			left = Random.value > 0.5f ? true : false;
+			left = Random.value > 0.5f;
 		}
 
 		// The opposite scope is checked because the new ball flies toward the other hand.
@@ -374,7 +374,7 @@ public class Environment : MonoBehaviour {
 			float flightTime = Time.time - startTime;
 			timeout = 1.0f;
 			if(maxB > 1) {
-				maxB = (int) Mathf.Clamp(maxB, 1, 6);
+				maxB = Mathf.Clamp(maxB, 1, 6);
 				// Spacing shrinks with ball count: 4 balls gives 2.5/4 = 0.625 s, clamped to
 				// 0.3..1, less the current ball's flight time.
 				timeout = 2.5f/maxB;
@@ -419,7 +419,7 @@ public class Environment : MonoBehaviour {
 		juggler.start();
 		juggler.showOczy(Emotion.NORMAL);
 
-		bool left = Random.value > 0.5f ? true : false;
+		bool left = Random.value > 0.5f;
 
 		continuation = true;
 

@@ -217,7 +217,7 @@ public class GUIController : MonoBehaviour {
 			}
 		}
 		// Stars stay as they are on non-level screens while the purchaser is not initialized.
-		if ((int)scr == (int)GameScreen.IN_GAME_SCREEN){
+		if (scr == GameScreen.IN_GAME_SCREEN){
 			plusStars.SetActive(false);
 		}else{
 			if (GameEngine.instance.purchaser.IsInitialized()){

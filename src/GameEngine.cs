@@ -402,7 +402,7 @@ public class GameEngine : MonoBehaviour, InAppsListener, IRateMyAppDelegate {
 
     protected void initLeaderboards()
     { 
-        LeaderboardsAccessor.instance.initialize(LeaderboardsAccessor.instance.getLeaderboardName(LeaderboardType.SCORE),new LeaderboardsAccessor.OnBestScoreLoaded(onLoadedScores),new LeaderboardsAccessor.BoardLoadedEvent(onFriendsLoaded));
+        LeaderboardsAccessor.instance.initialize(LeaderboardsAccessor.instance.getLeaderboardName(LeaderboardType.SCORE),onLoadedScores,onFriendsLoaded);
         LeaderboardsAccessor.instance.authenticate(true);
     }
 
@@ -1243,7 +1243,7 @@ public class GameEngine : MonoBehaviour, InAppsListener, IRateMyAppDelegate {
         
         guiController.showScreen(GameScreen.START_SCREEN);
 
-		GameEngine.instance.playClick();
+		playClick();
     }
 
     public void showPalec(bool left)
@@ -1510,7 +1510,7 @@ public class GameEngine : MonoBehaviour, InAppsListener, IRateMyAppDelegate {
 	protected void OnApplicationFocus(bool flag)
 	{
        
-        if(flag == true && unlockFacebook)
+        if(flag && unlockFacebook)
         {
             unlockFacebook = false;
             StartCoroutine(scheduledUnlockFB(0.7f));

@@ -32,7 +32,6 @@ public class LosujScreen : View {
 		toSpawn = itemsNum;
 		toRandom.anchoredPosition = startTr.anchoredPosition;
 		StartCoroutine(scheduledStart(0.2f));
-		toSpawn = itemsNum;
 	}
 
 	IEnumerator scheduledStart(float time)

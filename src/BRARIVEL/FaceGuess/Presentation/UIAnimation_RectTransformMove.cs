@@ -29,7 +29,7 @@ namespace BRARIVEL.FaceGuess.Presentation
             State = UIAnimationState.Animating;
             _target.DOAnchorPos(_move, duration)
                 .SetEase(_easing)
-                .OnComplete(() => { State = State = UIAnimationState.Visible;})
+                .OnComplete(() => { State = UIAnimationState.Visible;})
 			    .SetUpdate(UpdateType.Normal, true);
         }
 

@@ -54,7 +54,7 @@ namespace BRARIVEL.FaceGuess.Presentation
                 View view = child.GetComponent<View>();
                 if (view != null)
                 {
-                    _cachedViews.Add(child.GetComponent<View>());
+                    _cachedViews.Add(view);
                 }
             }
         }
