@@ -787,9 +787,7 @@ public class GameEngine : MonoBehaviour, InAppsListener, IRateMyAppDelegate {
 
                 playClick();
                 Debug.Log("Unlocking player " + Time.time + " " + jugIds[randomInd]);
-                int jId = jugIds[randomInd];
-
-                unlockedId = jId;
+                unlockedId = jugIds[randomInd];
 
                 guiController.showRandomize(true);
             }

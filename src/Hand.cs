@@ -8,15 +8,6 @@ public class Hand : MonoBehaviour {
 
 	protected float goTime = 0.05f;
 	public void handleBall(Vector3 pos) {
-		// Offset is capped at maxScope but is not used further; only the hit position reaches the
-		// arm.
-		Vector3 sc = pos - transform.position;
-		float mag = Mathf.Min(sc.magnitude, maxScope);
-		sc.Normalize();
-
-		sc = sc * mag;
-
-
 		rotable.handleHit(pos);
 	}
 

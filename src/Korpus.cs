@@ -75,7 +75,6 @@ public class Korpus : MonoBehaviour {
 	}
 
 	public void playHit() {
-		float rot = rotateTime * Time.timeScale;
 		// Dip down then back, each half taking rotateTime/2 regardless of time scale.
 		korpus.transform.DOLocalMoveY(baseP - maxMove, rotateTime/2).OnComplete(onMoved);
 	}

@@ -12,8 +12,7 @@ public class MoreStarsButton : MonoBehaviour {
 	/// </summary>
 	public void init(Purchaser purch){
 		if (price != null){
-			string pr = purch.getProductPrice(product);
-			price.text = pr;
+			price.text = purch.getProductPrice(product);
 		}
 	}
 

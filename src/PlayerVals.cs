@@ -74,8 +74,7 @@ public class PlayerVals : MonoBehaviour {
 
 	public SystemLanguage getStoredLanguage() {
 		ObscuredInt val = (ObscuredInt) getValue (ValueType.CURRENT_LANGUAGE);
-		SystemLanguage ls = (SystemLanguage) (int) val;
-		return ls;
+		return (SystemLanguage) (int) val;
 	}
 
 	public int getRunsNumber() {
@@ -247,8 +246,7 @@ public class PlayerVals : MonoBehaviour {
 
 
 	public void inscreaseTotalJumps(int jumps) {
-		ObscuredInt totalJ = getTotalJumps ();
-		int iTotalJ = (int)totalJ;
+		int iTotalJ = getTotalJumps ();
 		iTotalJ += jumps;
 		setValue (ValueType.JUMPS, iTotalJ, true);
 	}

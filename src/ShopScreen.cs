@@ -45,8 +45,7 @@ public Text heroNumber;
 		Juggler jug = getJuggler(id);
 		// When no juggler has this id, getJuggler returns null, the index becomes -1 and the next
 		// line throws.
-		int index = jugglers.IndexOf (jug);
-		jugglerIndex = index;
+		jugglerIndex = jugglers.IndexOf (jug);
 		GameEngine.instance.onJugglerShown (jugglers [jugglerIndex], false);
 		updateView ();
 	}
