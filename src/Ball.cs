@@ -155,8 +155,8 @@ public class Ball : MonoBehaviour {
 		return currentState == BallState.AIR;
 	}
 
-	protected void OnTriggerEnter2D(Collider2D collid) {
-		Scope scope = collid.gameObject.GetComponentInParent<Scope>();
+	protected void OnTriggerEnter2D(Collider2D other) {
+		Scope scope = other.gameObject.GetComponentInParent<Scope>();
 		if(scope != null) {
 			scope.addBall(this);
 			if(scope.left) {
@@ -167,10 +167,10 @@ public class Ball : MonoBehaviour {
 			if(shouldBeGrabed) {
 				handleGrab();
 			}
-		}  else if(collid.gameObject.layer == GameEngine.GROUND_LAYER) {
+		}  else if(other.gameObject.layer == GameEngine.GROUND_LAYER) {
 			handleGround();
-		} else if(collid.gameObject.layer == GameEngine.STAR_LAYER) {
-			Star star = collid.gameObject.GetComponentInParent<Star>();
+		} else if(other.gameObject.layer == GameEngine.STAR_LAYER) {
+			Star star = other.gameObject.GetComponentInParent<Star>();
 			if(!star.isHidden()) {
 				GameEngine.instance.onStarCollected();
 				star.hide();
@@ -188,8 +188,8 @@ public class Ball : MonoBehaviour {
 
 	}
 
-	protected void OnTriggerExit2D(Collider2D collid) {
-		Scope scope = collid.gameObject.GetComponentInParent<Scope>();
+	protected void OnTriggerExit2D(Collider2D other) {
+		Scope scope = other.gameObject.GetComponentInParent<Scope>();
 		if(scope != null) {
 			scope.removeBall(this);
 		}

@@ -99,7 +99,7 @@ public class Environment : MonoBehaviour {
 		currentLevelData.init(currentMode == GameMode.ENDLESS);
 
 		createJuggler(jugglerPrefab.gameObject, forUI);
-		levelTimeScales =  currentLevelData.getLevelTimeScaless();
+		levelTimeScales =  currentLevelData.getLevelTimeScales();
 		// Applies the first entry at once; later entries are reached through the lerp in
 		// handleTimeScale.
 		Time.timeScale = levelTimeScales[0];

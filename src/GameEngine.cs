@@ -86,7 +86,7 @@ public class GameEngine : MonoBehaviour, InAppsListener, IRateMyAppDelegate {
 
     public Transform unlockedFromGift;
 
-    private GameObject giftHer = null;
+    private GameObject giftHero = null;
 
     protected GameScreen prevScreen = GameScreen.START_SCREEN;
 
@@ -124,7 +124,7 @@ public class GameEngine : MonoBehaviour, InAppsListener, IRateMyAppDelegate {
         adsManager.cacheVideo();
     }
 
-    protected void handleScr()
+    protected void handleScreenshot()
     {
         if (Input.GetKeyDown(KeyCode.S))
         {
@@ -684,7 +684,7 @@ public class GameEngine : MonoBehaviour, InAppsListener, IRateMyAppDelegate {
 
         SoundEngine.getInstance().playUIClip(UIClipType.DISSAPOINTMENT);
 
-        playerVals.inscreaseTotalJumps(environment.getHits());
+        playerVals.increaseTotalJumps(environment.getHits());
         int totalJumps = playerVals.getTotalJumps();
 
         LeaderboardsAccessor.instance.submitScore(LeaderboardType.THROWS, totalJumps);
@@ -735,7 +735,7 @@ public class GameEngine : MonoBehaviour, InAppsListener, IRateMyAppDelegate {
 
         getEnvironment().juggler.transform.DOScale(endScale, 0.2f);
 
-        giftHer = getEnvironment().juggler.gameObject;
+        giftHero = getEnvironment().juggler.gameObject;
         
         environment.showScenery();
 
@@ -937,10 +937,10 @@ public class GameEngine : MonoBehaviour, InAppsListener, IRateMyAppDelegate {
 
     public void backFromGift()
     {
-        if(giftHer != null)
+        if(giftHero != null)
         {
             openShop();
-            giftHer = null;
+            giftHero = null;
         }
        else if (prevScreen == GameScreen.START_SCREEN)
         {
@@ -992,7 +992,7 @@ public class GameEngine : MonoBehaviour, InAppsListener, IRateMyAppDelegate {
 
         LeaderboardsAccessor.instance.submitScore(ltype, currentLevel);
 
-        playerVals.inscreaseTotalJumps(environment.getHits());
+        playerVals.increaseTotalJumps(environment.getHits());
         int totalJumps = playerVals.getTotalJumps();
 
         LeaderboardsAccessor.instance.submitScore(LeaderboardType.THROWS, totalJumps);
@@ -1505,10 +1505,10 @@ public class GameEngine : MonoBehaviour, InAppsListener, IRateMyAppDelegate {
 	/// When focus returns after likeGame, hero 18 is granted after 0.7 s. There is no check that
 	/// the page was actually liked.
 	/// </summary>
-	protected void OnApplicationFocus(bool flag)
+	protected void OnApplicationFocus(bool hasFocus)
 	{
        
-        if(flag && unlockFacebook)
+        if(hasFocus && unlockFacebook)
         {
             unlockFacebook = false;
             StartCoroutine(scheduledUnlockFB(0.7f));

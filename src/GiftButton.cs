@@ -8,7 +8,7 @@ public class GiftButton : MonoBehaviour {
 	/// <summary>
 	/// The first punch fires about two seconds after time zero.
 	/// </summary>
-	protected float lastPunshTime = 0.1f;
+	protected float lastPunchTime = 0.1f;
 
 	void Start () {
 	
@@ -18,10 +18,10 @@ public class GiftButton : MonoBehaviour {
 	void Update () {
 		// A punch runs every 2 seconds. Each tween lasts 1.7 seconds or less, so punches do not
 		// overlap.
-		if (Time.time - lastPunshTime > 2f){
+		if (Time.time - lastPunchTime > 2f){
 			tr.DOPunchScale(new Vector3(0.2f, 0.2f, 0f), 1.7f, 4, 1f);
 			tr.DOPunchRotation(new Vector3(0f, 0f, 5f), 1.4f, 4, 1f);
-			lastPunshTime = Time.time;
+			lastPunchTime = Time.time;
 		}
 	}
 }

@@ -23,7 +23,7 @@ public class LevelCompletedScreen : View {
 	public LocalizedText allExtreme;
 
 
-	protected Vector3 newItemSCale = new Vector3(1.5f, 1.5f, 1f);
+	protected Vector3 newItemScale = new Vector3(1.5f, 1.5f, 1f);
 
 	/// <summary>
 	/// Any previous item is destroyed before a new one is made. With a null prefab the old item is
@@ -58,7 +58,7 @@ public class LevelCompletedScreen : View {
 			nextItem.localScale = Vector3.zero;
 			rotable.localScale = Vector3.zero;
 
-			StartCoroutine(scheduledScale(0.3f, newItemSCale));
+			StartCoroutine(scheduledScale(0.3f, newItemScale));
 		}
 	}
 
@@ -66,7 +66,7 @@ public class LevelCompletedScreen : View {
 	{
 		yield return new WaitForSeconds(t);
 		nextItem.DOScale(sc, 0.3f);
-		// rotable grows to half size while the item grows to newItemSCale.
+		// rotable grows to half size while the item grows to newItemScale.
 		rotable.DOScale(Vector3.one * 0.5f, 0.3f);
 		StartCoroutine(scheduledPunch(0.5f));
 		SoundEngine.getInstance().playUIClip(UIClipType.FREE_GIFT);

@@ -30,7 +30,7 @@ public class LevelData : MonoBehaviour {
 	/// <summary>
 	/// Index 0 is the start scale; endless mode reads these values by ball count.
 	/// </summary>
-	protected float[] levelTimeScaless = {1.1f, 1.0f, 0.9f, 0.8f, 0.75f, 0.7f, 0.65f, 0.6f, 0.55f, 0.5f, 0.49f};
+	protected float[] levelTimeScales = {1.1f, 1.0f, 0.9f, 0.8f, 0.75f, 0.7f, 0.65f, 0.6f, 0.55f, 0.5f, 0.49f};
 
 	public void init(bool endle = false) {
 		if(baseUp > 0) {
@@ -62,8 +62,8 @@ public class LevelData : MonoBehaviour {
 		}
 	}
 
-	public float[] getLevelTimeScaless() {
-		return levelTimeScaless;
+	public float[] getLevelTimeScales() {
+		return levelTimeScales;
 	}
 
 	public int getBallsNumber(int hits) {

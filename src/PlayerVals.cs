@@ -245,7 +245,7 @@ public class PlayerVals : MonoBehaviour {
 
 
 
-	public void inscreaseTotalJumps(int jumps) {
+	public void increaseTotalJumps(int jumps) {
 		int iTotalJ = getTotalJumps ();
 		iTotalJ += jumps;
 		setValue (ValueType.JUMPS, iTotalJ, true);
