@@ -647,7 +647,7 @@ public class GameEngine : MonoBehaviour, InAppsListener, IRateMyAppDelegate {
 
     public bool canBuyNewHero()
     {
-        return playerVals.getTotalCoins() >= 100 && hasJugglersToUnlock();
+        return playerVals.getTotalCoins() >= (int)prizeForHero && hasJugglersToUnlock();
     }
 
     /// <summary>
