@@ -1,6 +1,3 @@
-/// <summary>
-/// The file is eMyAdsType.cs but the type is eMyAdsTypes.
-/// </summary>
 public enum eMyAdsTypes
 {
     VIDEO,
